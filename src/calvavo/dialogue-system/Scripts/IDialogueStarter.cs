@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public interface IDialogueStarter
+{
+    void DialogueDone(string key);
+}
