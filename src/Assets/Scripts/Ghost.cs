@@ -11,6 +11,7 @@ public abstract class Ghost : MonoBehaviour, IDialogueStarter
     
     protected  Player player;
     protected Dictionary<string,Dialogue> dialogueCollection;
+    protected const string speakBreak = "{ ";
 
     void Start()
     {

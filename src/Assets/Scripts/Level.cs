@@ -10,6 +10,7 @@ public abstract class Level : MonoBehaviour, IDialogueStarter
     // Local scope
     private LevelController levelCon;
     protected Dictionary<string, Dialogue> dialogueCollection;
+    protected const string speakBreak = "{ ";
     
     private void Start()
     {
