@@ -135,6 +135,9 @@ namespace UnityEngine
 
         internal static void Register(GameObject created) => objects.Add(created);
 
+        internal static T FindObjectOfType<T>() where T : Object =>
+            objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<T>()).FirstOrDefault(c => c != null);
+
         internal static void Fire(Animator animator, string trigger) => fired.Add(PathOf(animator.gameObject) + " fires " + trigger);
 
         internal static void RequestLoad(int index)

@@ -8,6 +8,8 @@ namespace UnityEngine
     public class Object
     {
         public string name { get; set; }
+
+        public static T FindObjectOfType<T>() where T : Object => Engine.FindObjectOfType<T>();
     }
 
     public class GameObject : Object

@@ -71,6 +71,15 @@ public class JobTests
         Assert.Null(Play.Shown("dialogueBox"));
         Play.Run(1.1f);
         Assert.Equal(Play.Yellow, Play.Shown("gameUI/abilities/Fireball.colour"));
+
+        Sprite[] portraits = { new Sprite("first"), new Sprite("second"), new Sprite("third"), new Sprite("fourth") };
+        Object.FindObjectOfType<DialogueController>().StartDialogue(
+            new Dialogue("Portraits", "Nick Ghastley", new[] { "a}b}c", "d" }, portraits), Object.FindObjectOfType<Level>(), false);
+        Play.Press(KeyCode.Return);
+        Assert.Equal("abc", Play.Shown("dialogueBox/dialogueText.text"));
+        Assert.Equal("third", Play.Shown("dialogueBox/image.sprite"));
+        Play.Press(KeyCode.Return);
+        Assert.Equal("fourth", Play.Shown("dialogueBox/image.sprite"));
     }
 
     [Fact]

@@ -159,6 +159,7 @@ public class DialogueController : MonoBehaviour
                     break;
                 case '}':
                     image.sprite = images.Dequeue();
+                    currentSentence = currentSentence.Remove(currentSentence.IndexOf('}'), 1);
                     break;
 
 
@@ -179,6 +180,13 @@ public class DialogueController : MonoBehaviour
     private void StopTyping()
     {
         StopCoroutine(typeCoroutine);
+        foreach (char letter in currentSentence)
+        {
+            if (letter == '}')
+            {
+                image.sprite = images.Dequeue();
+            }
+        }
         currentSentence = currentSentence.Replace("{", "");
         currentSentence = currentSentence.Replace("}", "");
         dialogueText.text = currentSentence;
