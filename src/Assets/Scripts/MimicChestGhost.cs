@@ -31,7 +31,7 @@ public class MimicChestGhost : Ghost
                 diaCon.StartDialogue(dialogueCollection["Flame2"], this, false);
                 break;
             case "Flame2":
-                StatsHandler.ChangeStat(1, -1);
+                StatsHandler.ChangeStat(StatsHandler.CONFIDENCE, -1);
                 statsUI.UpdateStats();
                 statChange.Animate();
                 abilitiesContainer.DeactivateAbility(1);

@@ -145,9 +145,9 @@ public class MimicChestLevel : Level
     {
         base.EndLevel();
         statChange.Animate();
-        StatsHandler.ChangeStat(0, 1);
-        StatsHandler.ChangeStat(1, 1);
-        StatsHandler.ChangeStat(2, 1);
+        StatsHandler.ChangeStat(StatsHandler.SKILL, 1);
+        StatsHandler.ChangeStat(StatsHandler.CONFIDENCE, 1);
+        StatsHandler.ChangeStat(StatsHandler.ATTACK, 1);
         statsUI.UpdateStats();
     }
 }

@@ -49,18 +49,18 @@ public class NickGhost : Ghost
                 goodGhost.SetActive(true);
                 break;
             case "Dia22":
-                StatsHandler.ChangeStat(1, 10);
-                StatsHandler.ChangeStat(2, 10);
-                StatsHandler.ChangeStat(3, 10);
+                StatsHandler.ChangeStat(StatsHandler.CONFIDENCE, 10);
+                StatsHandler.ChangeStat(StatsHandler.ATTACK, 10);
+                StatsHandler.ChangeStat(StatsHandler.FOCUS, 10);
                 statsUI.UpdateStats();
                 statChange.Animate();
                 player.GhostFinished();
                 break;
             case "Dia3":
                 diaCon.StartDialogue(dialogueCollection["Dia32"], this, false);
-                StatsHandler.ChangeStat(1, 10);
-                StatsHandler.ChangeStat(2, 10);
-                StatsHandler.ChangeStat(3, 81);
+                StatsHandler.ChangeStat(StatsHandler.CONFIDENCE, 10);
+                StatsHandler.ChangeStat(StatsHandler.ATTACK, 10);
+                StatsHandler.ChangeStat(StatsHandler.FOCUS, 81);
                 statsUI.UpdateStats();
                 statChange.Animate();
                 abilitiesContainer.ActivateAbility(3);
