@@ -84,9 +84,9 @@ public class BabbyGobLevel : Level
         base.EndLevel();
         
         statChange.Animate();
-        StatsHandler.ChangeStat(StatsHandler.courage, 1);
-        StatsHandler.ChangeStat(StatsHandler.intuition, 1);
-        StatsHandler.ChangeStat(StatsHandler.spite, 1);
+        StatsHandler.ChangeStat(StatsHandler.SKILL, 1);
+        StatsHandler.ChangeStat(StatsHandler.CONFIDENCE, 1);
+        StatsHandler.ChangeStat(StatsHandler.ATTACK, 1);
         statsUI.UpdateStats();
     }
 }

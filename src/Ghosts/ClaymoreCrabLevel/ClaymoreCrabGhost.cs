@@ -27,7 +27,7 @@ public class ClaymoreCrabGhost : Ghost
         switch (key)
         {
             case "CrabTalk":
-                StatsHandler.ChangeStat(StatsHandler.intuition, -1);
+                StatsHandler.ChangeStat(StatsHandler.CONFIDENCE, -1);
                 statsUI.UpdateStats();
                 statChange.Animate();
                 diaCon.StartDialogue(dialogueCollection["CrabTalk2"], this, false);

@@ -99,9 +99,9 @@ public class ClaymoreCrabLevel : Level
         base.EndLevel();
         
         statChange.Animate();
-        StatsHandler.ChangeStat(StatsHandler.courage, 1);
-        StatsHandler.ChangeStat(StatsHandler.intuition, 1);
-        StatsHandler.ChangeStat(StatsHandler.intuition, 1);
+        StatsHandler.ChangeStat(StatsHandler.SKILL, 1);
+        StatsHandler.ChangeStat(StatsHandler.CONFIDENCE, 1);
+        StatsHandler.ChangeStat(StatsHandler.CONFIDENCE, 1);
         statsUI.UpdateStats();
     }
 }

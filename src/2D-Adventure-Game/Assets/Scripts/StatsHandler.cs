@@ -6,9 +6,6 @@ public static class StatsHandler
     public const int CONFIDENCE = 1;
     public const int ATTACK = 2;
     public const int FOCUS = 3;
-    public const int courage = SKILL;
-    public const int intuition = CONFIDENCE;
-    public const int spite = ATTACK;
 
     public static int skill = 10;
     public static int confidence = 6;
